@@ -22,7 +22,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
         {
             CheckUnmanagedClass();
             CPro.CProVector vector = new CPro.CProVector();
-            NativeMethods.GetEdgeList(this.m_MarkerComposite, (NativeMethods.CProVector*)vector.GetUnmanagedClass(), index);
+            NativeMethods.GetEdgeList(this.m_MarkerComposite, (CProVector*)vector.GetUnmanagedClass(), index);
             return vector;
         }
 
@@ -30,7 +30,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
         {
             CheckUnmanagedClass();
             CPro.CProVector vector = new CPro.CProVector();
-            NativeMethods.GetPathPoints(this.m_MarkerComposite, (NativeMethods.CProVector*)vector.GetUnmanagedClass(), index);
+            NativeMethods.GetPathPoints(this.m_MarkerComposite, (CProVector*)vector.GetUnmanagedClass(), index);
             return vector;
         }
 
@@ -38,7 +38,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
         {
             CheckUnmanagedClass();
             CPro.CProVector vector = new CPro.CProVector();
-            NativeMethods.GetEdgeDistanceFromStartPoint(this.m_MarkerComposite, (NativeMethods.CProVector*)vector.GetUnmanagedClass(), index);
+            NativeMethods.GetEdgeDistanceFromStartPoint(this.m_MarkerComposite, (CProVector*)vector.GetUnmanagedClass(), index);
             return vector;
         }
 
@@ -310,7 +310,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private unsafe void UpdateBaseClass()
         {
-            base.SetUnmanagedClass((NativeMethods.CProMeasMarker*)this.m_MarkerComposite);
+            base.SetUnmanagedClass((global::CProMeasMarker*)this.m_MarkerComposite);
         }
 
         #endregion
@@ -1400,7 +1400,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private unsafe void UpdateBaseClass()
         {
-            base.SetUnmanagedClass((NativeMethods.CProOperator*) this.m_MeasBasic);
+            base.SetUnmanagedClass((CProOperator*) this.m_MeasBasic);
         }
 
         #endregion

@@ -165,6 +165,21 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
 		#endregion
 
+		#region Constructor
+
+		// Constructor
+		//
+		// Standard constructor
+		//
+		public unsafe CProMeasMarkerArc()
+		{
+			m_MarkerArc = (global::CProMeasMarkerArc*)NativeMethods.CProMeasMarker_new(global::CProMeasMarker.MarkerType.MarkerArc);
+
+			UpdateBaseClass ();
+		}
+
+		#endregion
+
 		#region Dispose
 
 		// DestroyMarker

@@ -118,6 +118,21 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
 		#endregion
 
+		#region Constructor
+
+		// Constructor
+		//
+		// Standard constructor
+		//
+		public unsafe CProMeasMarkerCircle()
+		{
+			m_MarkerCircle = (global::CProMeasMarkerCircle*)NativeMethods.CProMeasMarker_new(global::CProMeasMarker.MarkerType.MarkerCircle);
+
+			UpdateBaseClass ();
+		}
+
+		#endregion
+
 		#region Dispose
 
 		// DestroyMarker

@@ -178,6 +178,19 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 		
 		#endregion
 		
+		#region Constructor
+
+		// Constructor
+		//
+		// Standard constructor
+		//
+		public unsafe CProMeasMarkerLine()
+		{
+			SetUnmanagedClass((global::CProMeasMarkerLine*)NativeMethods.CProMeasMarker_new(global::CProMeasMarker.MarkerType.MarkerLine));
+		}
+
+		#endregion
+
 		#region Dispose
 
 		// DestroyMarker

@@ -118,6 +118,21 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
 		#endregion
 
+		#region Constructor
+
+		// Constructor
+		//
+		// Standard constructor
+		//
+		public unsafe CProMeasMarkerPolyLine()
+		{
+			m_MarkerPolyLine = (global::CProMeasMarkerPolyLine*)NativeMethods.CProMeasMarker_new(global::CProMeasMarker.MarkerType.MarkerPolyLine);
+
+			UpdateBaseClass ();
+		}
+
+		#endregion
+
 		#region Dispose
 
 		// DestroyMarker
