@@ -154,23 +154,33 @@ internal sealed class NativeMarker
 			Add(s[k], k, k, peak);
 			return e;
 		}
-		int start = -1, best = 0, sign = 0;
+		// runs of slopes past the threshold; each gives an edge at the middle of its steepest steps
+		int start = -1, first = 0, last = 0, sign = 0;
+		double steep = 0;
 		for (int k = 0; k < n; k++)
 		{
 			double slope = k < n - 1 ? (g[k + 1] - g[k]) / SampleSpacing : 0;
 			int sg = k == n - 1 ? 0 : slope >= SlopeThresh && EdgeType != EdgeType.EdgeFalling ? 1 : slope <= -SlopeThresh && EdgeType != EdgeType.EdgeRising ? -1 : 0;
 			if (start >= 0 && sg != sign)
 			{
-				Add((s[best] + s[best + 1]) / 2, start, k, sign > 0);
+				Add((s[first] + s[last + 1]) / 2, start, k, sign > 0);
 				start = -1;
 			}
-			if (sg != 0 && start < 0)
+			if (sg == 0)
+				continue;
+			if (start < 0)
 			{
-				start = best = k;
+				start = k;
 				sign = sg;
+				steep = 0;
 			}
-			else if (sg != 0 && Math.Abs(g[k + 1] - g[k]) > Math.Abs(g[best + 1] - g[best]))
-				best = k;
+			if (Math.Abs(slope) > steep + 1e-9)
+			{
+				first = last = k;
+				steep = Math.Abs(slope);
+			}
+			else if (Math.Abs(slope) > steep - 1e-9)
+				last = k;
 		}
 		return e;
 	}
