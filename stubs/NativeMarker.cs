@@ -134,7 +134,10 @@ internal sealed class NativeMarker
 		}
 		int before = (Math.Max(Smoothing, 1) - 1) / 2, after = Math.Max(Smoothing, 1) - 1 - before;
 		for (int k = 0; k < n; k++)
-			g[k] = raw.Skip(Math.Max(k - before, 0)).Take(Math.Min(k + after, n - 1) - Math.Max(k - before, 0) + 1).Average();
+		{
+			int lo = Math.Max(k - before, 0), hi = Math.Min(k + after, n - 1);
+			g[k] = raw.Skip(lo).Take(hi - lo + 1).Average();
+		}
 
 		double min = g.Min(), max = g.Max();
 		double level = LevelType == LevelType.LevelAbsolute ? LevelThresh : min + LevelThresh / 100 * (max - min);
@@ -149,7 +152,8 @@ internal sealed class NativeMarker
 
 		if (EdgeType >= EdgeType.EdgePeak)
 		{
-			bool peak = EdgeType == EdgeType.EdgePeak || EdgeType == EdgeType.EdgePeakOrValley && max - g.Average() >= g.Average() - min;
+			double mean = g.Average();
+			bool peak = EdgeType == EdgeType.EdgePeak || EdgeType == EdgeType.EdgePeakOrValley && max - mean >= mean - min;
 			int k = Array.IndexOf(g, peak ? max : min);
 			Add(s[k], k, k, peak);
 			return e;
@@ -311,10 +315,10 @@ internal sealed class NativeMarker
 			if (lines.Length == 0 || KindNamed(lines[0]) != Kind)
 				return false;
 			NativeMarker loaded = new NativeMarker { Kind = Kind, Units = Units };
-			foreach (string[] v in lines.Skip(1).Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Where(v => v.Length > 1))
+			foreach (string[] v in lines.Skip(1).Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Where(v => v.Length > 1 && Keys().Contains(v[0])))
 			{
 				FieldInfo f = typeof(NativeMarker).GetField(v[0]);
-				f?.SetValue(loaded, Parse(f.FieldType, v.Skip(1).ToArray()));
+				f.SetValue(loaded, Parse(f.FieldType, v.Skip(1).ToArray()));
 			}
 			loaded.CopyTo(this);
 			return true;

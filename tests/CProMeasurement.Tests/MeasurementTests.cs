@@ -202,7 +202,8 @@ namespace CProMeasurement.Tests
 
         #region Rules
 
-        // A one-element rake along the profile row, from x 5 to x 95: an edge at x lies at s = x - 5
+        // A one-element rake along the profile row, from x 5 to x 95: an edge at x lies at s = x - 5;
+        // the rake of length 30 runs from x 35 over the dark valley alone
         [Theory]
         [InlineData("EdgeType EdgeRising", 14.5f, 54.5f)]
         [InlineData("EdgeType EdgeFalling", 24.5f, 44.5f)]
@@ -210,6 +211,7 @@ namespace CProMeasurement.Tests
         [InlineData("EdgeType EdgePeak", 15f)]
         [InlineData("EdgeType EdgeValley", 45f)]
         [InlineData("EdgeType EdgePeakOrValley", 15f)]
+        [InlineData("EdgeType EdgePeakOrValley|Center 50 10|Length 30", 15f)]
         [InlineData("SlopeThresh 100", 14.5f)]
         [InlineData("LevelType LevelAbsolute|LevelThresh 100", 14.5f)]
         [InlineData("LevelThresh 30", 14.5f)]
@@ -223,7 +225,6 @@ namespace CProMeasurement.Tests
             CProMeasMarkerRake rake = Load(new CProMeasMarkerRake(), new[] { "MarkerRake", "Center 50 10", "Length 90" }.Concat(settings.Split('|')).ToArray());
             Assert.True(rake.Execute(Make.Profile()));
             Assert.Equal(expected, Floats(rake.get_EdgeDistanceFromStartPoint(0)));
-            Assert.Equal((int)(90 / rake.SampleSpacing) + 1, rake.get_PathPoints(0).Count);
         }
 
         [Fact]
