@@ -50,6 +50,8 @@ internal sealed class NativeMarker
 
 	static double Rad(double degrees) => degrees * Math.PI / 180;
 
+	static double Hypot(double dx, double dy) => Math.Sqrt(dx * dx + dy * dy);
+
 	(double X, double Y) Polar(double r, double degrees) => (Center[0] + r * Math.Cos(Rad(degrees)), Center[1] + r * Math.Sin(Rad(degrees)));
 
 	static double Mod360(double degrees) => (degrees % 360 + 360) % 360;
@@ -63,7 +65,7 @@ internal sealed class NativeMarker
 
 	static Path Poly(params (double X, double Y)[] p)
 	{
-		static double Step((double X, double Y)[] p, int k) => Math.Sqrt(Math.Pow(p[k].X - p[k - 1].X, 2) + Math.Pow(p[k].Y - p[k - 1].Y, 2));
+		static double Step((double X, double Y)[] p, int k) => Hypot(p[k].X - p[k - 1].X, p[k].Y - p[k - 1].Y);
 		return new Path(Enumerable.Range(1, Math.Max(p.Length - 1, 0)).Sum(k => Step(p, k)), s =>
 		{
 			int k = 1;
@@ -195,7 +197,9 @@ internal sealed class NativeMarker
 
 	public Element Measured(int index) => Results?[index] ?? new Element();
 
-	double Dist(Edge a, Edge b) => (ComputeResultsUsingMarkerPath ? Math.Abs(b.S - a.S) : Math.Sqrt(Math.Pow(b.X - a.X, 2) + Math.Pow(b.Y - a.Y, 2))) * Units;
+	List<Element> All => Results ?? new List<Element>();
+
+	double Dist(Edge a, Edge b) => (ComputeResultsUsingMarkerPath ? Math.Abs(b.S - a.S) : Hypot(b.X - a.X, b.Y - a.Y)) * Units;
 
 	static float Of(IEnumerable<double> values, Stat stat)
 	{
@@ -212,7 +216,7 @@ internal sealed class NativeMarker
 	}
 
 	public float Result(Distance d, int index, Stat stat) =>
-		Of((index < 0 ? Results ?? new List<Element>() : new List<Element> { Measured(index) }).SelectMany(el => Pairs(d, el)), stat);
+		Of((index < 0 ? All : new List<Element> { Measured(index) }).SelectMany(el => Pairs(d, el)), stat);
 
 	double CaliperOf(Distance d, Element element)
 	{
@@ -225,16 +229,16 @@ internal sealed class NativeMarker
 
 	public float Caliper(Distance d, int index) => (float)CaliperOf(d, Measured(index));
 
-	public float Caliper(Distance d, Stat stat) => Of((Results ?? new List<Element>()).Select(el => CaliperOf(d, el)).Where(v => v >= 0), stat);
+	public float Caliper(Distance d, Stat stat) => Of(All.Select(el => CaliperOf(d, el)).Where(v => v >= 0), stat);
 
 	// Fit: the rake's line (angle, distance to origin, quality) or the spoke's circle
 	// (radius, circumference, quality); -1 when there is nothing to fit
 	public float Fit(int which)
 	{
 		bool rake = Kind == MarkerType.MarkerRake;
-		double R(Edge e) => Math.Sqrt(Math.Pow(e.X - Center[0], 2) + Math.Pow(e.Y - Center[1], 2));
+		double R(Edge e) => Hypot(e.X - Center[0], e.Y - Center[1]);
 		bool Within(double v, float min, float max) => v >= min && (max <= 0 || v <= max);
-		List<Edge> p = (Results ?? new List<Element>()).SelectMany(el => el.Edges.Where(e => rake
+		List<Edge> p = All.SelectMany(el => el.Edges.Where(e => rake
 			? Within(e.S, MinFitDistanceFromStartPoint, MaxFitDistanceFromStartPoint) : Within(R(e), MinFitRadius, MaxFitRadius)).Take(1)).ToList();
 		if (p.Count < (rake ? 2 : 1))
 			return -1;
@@ -282,13 +286,15 @@ internal sealed class NativeMarker
 	static MarkerType KindNamed(string line) =>
 		Enum.GetNames(typeof(MarkerType)).Contains(line?.Trim()) ? Enum.Parse<MarkerType>(line.Trim()) : MarkerType.MarkerUnknown;
 
+	static bool FileFault(Exception x) => x is IOException || x is UnauthorizedAccessException || x is ArgumentException;
+
 	public static MarkerType KindOfFile(string fileName)
 	{
 		try
 		{
 			return KindNamed(File.ReadLines(fileName).FirstOrDefault());
 		}
-		catch (Exception x) when (x is IOException || x is UnauthorizedAccessException || x is ArgumentException)
+		catch (Exception x) when (FileFault(x))
 		{
 			return MarkerType.MarkerUnknown;
 		}
@@ -301,7 +307,7 @@ internal sealed class NativeMarker
 			File.WriteAllLines(fileName, Keys().Select(k => k + " " + Format(typeof(NativeMarker).GetField(k).GetValue(this))).Prepend(Kind.ToString()));
 			return true;
 		}
-		catch (Exception x) when (x is IOException || x is UnauthorizedAccessException || x is ArgumentException)
+		catch (Exception x) when (FileFault(x))
 		{
 			return false;
 		}
@@ -315,7 +321,8 @@ internal sealed class NativeMarker
 			if (lines.Length == 0 || KindNamed(lines[0]) != Kind)
 				return false;
 			NativeMarker loaded = new NativeMarker { Kind = Kind, Units = Units };
-			foreach (string[] v in lines.Skip(1).Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Where(v => v.Length > 1 && Keys().Contains(v[0])))
+			string[] keys = Keys();
+			foreach (string[] v in lines.Skip(1).Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Where(v => v.Length > 1 && keys.Contains(v[0])))
 			{
 				FieldInfo f = typeof(NativeMarker).GetField(v[0]);
 				f.SetValue(loaded, Parse(f.FieldType, v.Skip(1).ToArray()));
@@ -323,7 +330,7 @@ internal sealed class NativeMarker
 			loaded.CopyTo(this);
 			return true;
 		}
-		catch (Exception x) when (x is IOException || x is UnauthorizedAccessException || x is ArgumentException || x is FormatException)
+		catch (Exception x) when (FileFault(x) || x is FormatException)
 		{
 			return false;
 		}
