@@ -51,7 +51,7 @@ namespace DALSA.SaperaProcessing.CPro
 			m_Handle = GCHandle.Alloc(grey);
 		}
 
-		~CProImage() { m_Handle.Free(); }
+		~CProImage() { if (m_Handle.IsAllocated) m_Handle.Free(); }
 
 		internal unsafe global::CProImage* GetUnmanagedClass() { return (global::CProImage*)GCHandle.ToIntPtr(m_Handle); }
 	}

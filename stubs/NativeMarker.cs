@@ -56,7 +56,10 @@ internal sealed class NativeMarker
 
 	static double Mod360(double degrees) => (degrees % 360 + 360) % 360;
 
-	double Sweep() => Clockwise ? -Mod360(StartAngle - EndAngle) : Mod360(EndAngle - StartAngle);
+	// a whole turn (EndAngle 360 from StartAngle 0) stays a whole turn
+	static double Turn(double degrees) => degrees != 0 && Mod360(degrees) == 0 ? 360 : Mod360(degrees);
+
+	double Sweep() => Clockwise ? -Turn(StartAngle - EndAngle) : Turn(EndAngle - StartAngle);
 
 	public double RadiusOfElement(int i) => NumElement > 1 ? Radius1 + (Radius2 - Radius1) * i / (NumElement - 1) : Radius1;
 

@@ -84,6 +84,12 @@ namespace CProMeasurement.Tests
             Assert.True(arc.Execute(StripeAt40()));
             Assert.InRange(arc.GetAverageWidth(), 19.5f, 20.5f);
             Assert.Equal(-1f, arc.GetAverageInterWidth());
+
+            // a whole turn, 0 to 360, crosses the stripe twice as the circle does
+            CProMeasMarkerArc turn = Load(new CProMeasMarkerArc(), "MarkerArc", "Center 50 50", "Radius 20", "StartAngle 0", "EndAngle 360", "EdgeType EdgeRisingOrFalling");
+            Assert.True(turn.Execute(StripeAt40()));
+            Assert.InRange(turn.GetMinWidth(), 19.5f, 20.5f);
+            Assert.InRange(turn.GetMaxWidth(), 19.5f, 20.5f);
         }
 
         [Fact]
@@ -263,6 +269,11 @@ namespace CProMeasurement.Tests
             CProMeasMarkerLine line = new CProMeasMarkerLine();
             Assert.False(line.Execute(Make.Stripes()));
             Assert.False(line.Valid);
+
+            // an image of too few pixels is refused, and what is left of it is finalized quietly
+            Assert.Throws<ArgumentException>(() => new CProImage(100, 100, new byte[50]));
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
 
             Load(line, "MarkerLine", "Start 5 50", "End 95 50");
             Assert.True(line.Execute(Make.Stripes()));
