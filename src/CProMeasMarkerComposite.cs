@@ -47,8 +47,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                int retVal = NativeMethods.GetNumElement(this.m_MarkerComposite);
-                return retVal;
+                return NativeMethods.GetNumElement(this.m_MarkerComposite);
             }
 
             set
@@ -65,211 +64,181 @@ namespace DALSA.SaperaProcessing.CProMeasurement
         public float GetAverageSeparation(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageSeparation(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetAverageSeparation(this.m_MarkerComposite, index);
         }
 
         public float GetAverageSeparation()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageSeparation(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetAverageSeparation(this.m_MarkerComposite);
         }
 
         public float GetMaxSeparation(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxSeparation(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetMaxSeparation(this.m_MarkerComposite, index);
         }
 
         public float GetMaxSeparation()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxSeparation(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetMaxSeparation(this.m_MarkerComposite);
         }
 
         public float GetMinSeparation(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinSeparation(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetMinSeparation(this.m_MarkerComposite, index);
         }
 
         public float GetMinSeparation()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinSeparation(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetMinSeparation(this.m_MarkerComposite);
         }
 
         public float GetAverageSpacing(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageSpacing(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetAverageSpacing(this.m_MarkerComposite, index);
         }
 
         public float GetAverageSpacing()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageSpacing(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetAverageSpacing(this.m_MarkerComposite);
         }
 
         public float GetMaxSpacing(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxSpacing(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetMaxSpacing(this.m_MarkerComposite, index);
         }
 
         public float GetMaxSpacing()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxSpacing(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetMaxSpacing(this.m_MarkerComposite);
         }
 
         public float GetMinSpacing(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinSpacing(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetMinSpacing(this.m_MarkerComposite, index);
         }
 
         public float GetMinSpacing()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinSpacing(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetMinSpacing(this.m_MarkerComposite);
         }
 
         public float GetAverageWidth(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageWidth(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetAverageWidth(this.m_MarkerComposite, index);
         }
 
         public float GetAverageWidth()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageWidth(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetAverageWidth(this.m_MarkerComposite);
         }
 
         public float GetMaxWidth(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxWidth(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetMaxWidth(this.m_MarkerComposite, index);
         }
 
         public float GetMaxWidth()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxWidth(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetMaxWidth(this.m_MarkerComposite);
         }
 
         public float GetMinWidth(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinWidth(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetMinWidth(this.m_MarkerComposite, index);
         }
 
         public float GetMinWidth()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinWidth(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetMinWidth(this.m_MarkerComposite);
         }
 
         public float GetAverageInterSpacing(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageInterSpacing(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetAverageInterSpacing(this.m_MarkerComposite, index);
         }
 
         public float GetAverageInterSpacing()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageInterSpacing(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetAverageInterSpacing(this.m_MarkerComposite);
         }
 
         public float GetMaxInterSpacing(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxInterSpacing(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetMaxInterSpacing(this.m_MarkerComposite, index);
         }
 
         public float GetMaxInterSpacing()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxInterSpacing(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetMaxInterSpacing(this.m_MarkerComposite);
         }
 
         public float GetMinInterSpacing(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinInterSpacing(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetMinInterSpacing(this.m_MarkerComposite, index);
         }
 
         public float GetMinInterSpacing()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinInterSpacing(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetMinInterSpacing(this.m_MarkerComposite);
         }
 
         public float GetAverageInterWidth(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageInterWidth(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetAverageInterWidth(this.m_MarkerComposite, index);
         }
 
         public float GetAverageInterWidth()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageInterWidth(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetAverageInterWidth(this.m_MarkerComposite);
         }
 
         public float GetMaxInterWidth(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxInterWidth(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetMaxInterWidth(this.m_MarkerComposite, index);
         }
 
         public float GetMaxInterWidth()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxInterWidth(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetMaxInterWidth(this.m_MarkerComposite);
         }
 
         public float GetMinInterWidth(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinInterWidth(this.m_MarkerComposite, index);
-            return retVal;
+            return NativeMethods.GetMinInterWidth(this.m_MarkerComposite, index);
         }
 
         public float GetMinInterWidth()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinInterWidth(this.m_MarkerComposite);
-            return retVal;
+            return NativeMethods.GetMinInterWidth(this.m_MarkerComposite);
         }
 
 		#endregion
@@ -442,8 +411,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetAngle(this.m_MarkerRake);
-                return retVal;
+                return NativeMethods.GetAngle(this.m_MarkerRake);
             }
             set
             {
@@ -472,8 +440,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetMaxFitDistanceFromStartPoint(this.m_MarkerRake);
-                return retVal;
+                return NativeMethods.GetMaxFitDistanceFromStartPoint(this.m_MarkerRake);
             }
             set
             {
@@ -487,8 +454,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetMinFitDistanceFromStartPoint(this.m_MarkerRake);
-                return retVal;
+                return NativeMethods.GetMinFitDistanceFromStartPoint(this.m_MarkerRake);
             }
             set
             {
@@ -504,113 +470,97 @@ namespace DALSA.SaperaProcessing.CProMeasurement
         public float GetAverageExtremumDistance()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageExtremumDistance(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetAverageExtremumDistance(this.m_MarkerRake);
         }
 
         public float GetMaxExtremumDistance()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxExtremumDistance(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetMaxExtremumDistance(this.m_MarkerRake);
         }
 
         public float GetMinExtremumDistance()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinExtremumDistance(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetMinExtremumDistance(this.m_MarkerRake);
         }
 
         public float GetExtremumDistance(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetExtremumDistance(this.m_MarkerRake, index);
-            return retVal;
+            return NativeMethods.GetExtremumDistance(this.m_MarkerRake, index);
         }
 
         public float GetAverageInsideDistanceCaliper()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageInsideDistanceCaliper(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetAverageInsideDistanceCaliper(this.m_MarkerRake);
         }
 
         public float GetMaxInsideDistanceCaliper()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxInsideDistanceCaliper(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetMaxInsideDistanceCaliper(this.m_MarkerRake);
         }
 
         public float GetMinInsideDistanceCaliper()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinInsideDistanceCaliper(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetMinInsideDistanceCaliper(this.m_MarkerRake);
         }
 
         public float GetInsideDistanceCaliper(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetInsideDistanceCaliper(this.m_MarkerRake, index);
-            return retVal;
+            return NativeMethods.GetInsideDistanceCaliper(this.m_MarkerRake, index);
         }
 
         public float GetAverageOutsideDistanceCaliper()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAverageOutsideDistanceCaliper(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetAverageOutsideDistanceCaliper(this.m_MarkerRake);
         }
 
         public float GetMaxOutsideDistanceCaliper()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMaxOutsideDistanceCaliper(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetMaxOutsideDistanceCaliper(this.m_MarkerRake);
         }
 
         public float GetMinOutsideDistanceCaliper()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetMinOutsideDistanceCaliper(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetMinOutsideDistanceCaliper(this.m_MarkerRake);
         }
 
         public float GetOutsideDistanceCaliper(int index)
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetOutsideDistanceCaliper(this.m_MarkerRake, index);
-            return retVal;
+            return NativeMethods.GetOutsideDistanceCaliper(this.m_MarkerRake, index);
         }
 
         public float GetAngleOfFittedLine()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetAngleOfFittedLine(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetAngleOfFittedLine(this.m_MarkerRake);
         }
 
         public float GetDistanceToOriginOfFittedLine()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetDistanceToOriginOfFittedLine(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetDistanceToOriginOfFittedLine(this.m_MarkerRake);
         }
 
         public float GetFittedQuality()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetFittedQuality(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetFittedQuality(this.m_MarkerRake);
         }
 
         public float GetDistanteToOriginOfFittedLine()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetDistanceToOriginOfFittedLine(this.m_MarkerRake);
-            return retVal;
+            return NativeMethods.GetDistanceToOriginOfFittedLine(this.m_MarkerRake);
         }
 
         #endregion
@@ -720,9 +670,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetRadius1(this.m_MarkerSpoke);
-
-                return retVal;
+                return NativeMethods.GetRadius1(this.m_MarkerSpoke);
             }
         }
 
@@ -731,9 +679,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetRadius2(this.m_MarkerSpoke);
-
-                return retVal;
+                return NativeMethods.GetRadius2(this.m_MarkerSpoke);
             }
         }
 
@@ -742,8 +688,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetMaxFitRadius(this.m_MarkerSpoke);
-                return retVal;
+                return NativeMethods.GetMaxFitRadius(this.m_MarkerSpoke);
             }
             set
             {
@@ -757,8 +702,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetMinFitRadius(this.m_MarkerSpoke);
-                return retVal;
+                return NativeMethods.GetMinFitRadius(this.m_MarkerSpoke);
             }
             set
             {
@@ -776,8 +720,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
         public float GetFittedRadius()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetFittedRadius(this.m_MarkerSpoke);
-            return retVal;
+            return NativeMethods.GetFittedRadius(this.m_MarkerSpoke);
         }
  
         /// <summary>Retrieve the "fitted quality" given after a spoke operation.</summary>
@@ -785,8 +728,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
         public float GetFittedQuality()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetFittedQuality(this.m_MarkerSpoke);
-            return retVal;
+            return NativeMethods.GetFittedQuality(this.m_MarkerSpoke);
         }
 
         /// <summary>Retrieve the fitted circumference given after a spoke operation.</summary>
@@ -794,8 +736,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
         public float GetFittedCircumference()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetFittedCircumference(this.m_MarkerSpoke);
-            return retVal;
+            return NativeMethods.GetFittedCircumference(this.m_MarkerSpoke);
         }
 
         #endregion
@@ -906,8 +847,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetRadius1(this.m_MarkerPartialSpoke);
-                return retVal;
+                return NativeMethods.GetRadius1(this.m_MarkerPartialSpoke);
             }
         }
 
@@ -916,8 +856,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetRadius2(this.m_MarkerPartialSpoke);
-                return retVal;
+                return NativeMethods.GetRadius2(this.m_MarkerPartialSpoke);
             }
         }
 
@@ -926,8 +865,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetStartAngle(this.m_MarkerPartialSpoke);
-                return retVal;
+                return NativeMethods.GetStartAngle(this.m_MarkerPartialSpoke);
             }
         }
 
@@ -936,8 +874,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetEndAngle(this.m_MarkerPartialSpoke);
-                return retVal;
+                return NativeMethods.GetEndAngle(this.m_MarkerPartialSpoke);
             }
         }
 
@@ -946,8 +883,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetMaxFitRadius(this.m_MarkerPartialSpoke);
-                return retVal;
+                return NativeMethods.GetMaxFitRadius(this.m_MarkerPartialSpoke);
             }
             set
             {
@@ -961,8 +897,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetMinFitRadius(this.m_MarkerPartialSpoke);
-                return retVal;
+                return NativeMethods.GetMinFitRadius(this.m_MarkerPartialSpoke);
             }
             set
             {
@@ -980,8 +915,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
         public float GetFittedRadius()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetFittedRadius(this.m_MarkerPartialSpoke);
-            return retVal;
+            return NativeMethods.GetFittedRadius(this.m_MarkerPartialSpoke);
         }
 
         /// <summary>Retrieve the "fitted quality" given after a partial spoke operation.</summary>
@@ -989,8 +923,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
         public float GetFittedQuality()
         {
             CheckUnmanagedClass();
-            float retVal = NativeMethods.GetFittedQuality(this.m_MarkerPartialSpoke);
-            return retVal;
+            return NativeMethods.GetFittedQuality(this.m_MarkerPartialSpoke);
         }
 
         #endregion
@@ -1101,8 +1034,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetRadiusOfElement(this.m_MarkerBullsEye, index);
-                return retVal;
+                return NativeMethods.GetRadiusOfElement(this.m_MarkerBullsEye, index);
             }
         }
 
@@ -1214,8 +1146,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetRadiusOfElement(this.m_MarkerRainbow, index);
-                return retVal;
+                return NativeMethods.GetRadiusOfElement(this.m_MarkerRainbow, index);
             }
         }
 
@@ -1224,8 +1155,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetStartAngle(this.m_MarkerRainbow);
-                return retVal;
+                return NativeMethods.GetStartAngle(this.m_MarkerRainbow);
             }
         }
 
@@ -1234,8 +1164,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                float retVal = NativeMethods.GetEndAngle(this.m_MarkerRainbow);
-                return retVal;
+                return NativeMethods.GetEndAngle(this.m_MarkerRainbow);
             }
         }
 
@@ -1245,8 +1174,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                bool retVal = NativeMethods.GetClockwise(this.m_MarkerRainbow);
-                return retVal;
+                return NativeMethods.GetClockwise(this.m_MarkerRainbow);
             }
         }
 
@@ -1366,8 +1294,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
             get
             {
                 CheckUnmanagedClass();
-                bool retVal = NativeMethods.IsValid(this.m_MeasBasic);
-                return retVal;
+                return NativeMethods.IsValid(this.m_MeasBasic);
             }
         }
         #endregion
