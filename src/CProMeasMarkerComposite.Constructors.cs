@@ -1,5 +1,3 @@
-using System;
-
 namespace DALSA.SaperaProcessing.CProMeasurement
 {
     public unsafe partial class CProMeasMarkerRake
@@ -15,7 +13,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private void InitNoMemAlloc()
         {
-            this.m_MarkerRake = (NativeMethods.CProMeasMarkerRake*)IntPtr.Zero;
+            this.m_MarkerRake = null;
         }
 
         #endregion
@@ -34,7 +32,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private void InitNoMemAlloc()
         {
-            this.m_MarkerSpoke = (NativeMethods.CProMeasMarkerSpoke*)IntPtr.Zero;
+            this.m_MarkerSpoke = null;
         }
 
         #endregion
@@ -53,7 +51,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private void InitNoMemAlloc()
         {
-            this.m_MarkerPartialSpoke = (NativeMethods.CProMeasMarkerPartialSpoke*)IntPtr.Zero;
+            this.m_MarkerPartialSpoke = null;
         }
 
         #endregion
@@ -72,7 +70,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private void InitNoMemAlloc()
         {
-            this.m_MarkerBullsEye = (NativeMethods.CProMeasMarkerBullsEye*)IntPtr.Zero;
+            this.m_MarkerBullsEye = null;
         }
 
         #endregion
@@ -91,7 +89,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private void InitNoMemAlloc()
         {
-            this.m_MarkerRainbow = (NativeMethods.CProMeasMarkerRainbow*)IntPtr.Zero;
+            this.m_MarkerRainbow = null;
         }
 
         #endregion
@@ -110,7 +108,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private void InitNoMemAlloc()
         {
-            this.m_MeasBasic = (NativeMethods.CProMeasBasic*)IntPtr.Zero;
+            this.m_MeasBasic = null;
         }
 
         #endregion

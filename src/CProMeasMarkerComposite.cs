@@ -1,6 +1,5 @@
 #define DEBUG
 
-using System;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -265,7 +264,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private void InitNoMemAlloc()
         {
-            this.m_MarkerComposite = (NativeMethods.CProMeasMarkerComposite*)IntPtr.Zero;
+            this.m_MarkerComposite = null;
         }
 
         /// <summary>Set the CProMeasMarkerComposite class. This is to be used by the derived 
@@ -332,7 +331,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private unsafe void CheckUnmanagedClass()
         {
-            Debug.Assert(this.m_MarkerComposite != (NativeMethods.CProMeasMarkerComposite*)IntPtr.Zero,
+            Debug.Assert(this.m_MarkerComposite != null,
                 "Native CProMarker pointer is null");
         }
 
@@ -592,7 +591,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private unsafe void CheckUnmanagedClass()
         {
-            Debug.Assert(this.m_MarkerRake != (NativeMethods.CProMeasMarkerRake*)IntPtr.Zero,
+            Debug.Assert(this.m_MarkerRake != null,
                 "Native CProMeasMarkerRake pointer is null");
         }
 
@@ -768,7 +767,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private unsafe void CheckUnmanagedClass()
         {
-            Debug.Assert(this.m_MarkerSpoke != (NativeMethods.CProMeasMarkerSpoke*)IntPtr.Zero,
+            Debug.Assert(this.m_MarkerSpoke != null,
                 "Native CProMeasMarkerSpoke pointer is null");
         }
 
@@ -955,7 +954,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private unsafe void CheckUnmanagedClass()
         {
-            Debug.Assert(this.m_MarkerPartialSpoke != (NativeMethods.CProMeasMarkerPartialSpoke*)IntPtr.Zero,
+            Debug.Assert(this.m_MarkerPartialSpoke != null,
                 "Native CProMeasMarkerPartialSpoke pointer is null");
         }
 
@@ -1067,7 +1066,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private unsafe void CheckUnmanagedClass()
         {
-            Debug.Assert(this.m_MarkerBullsEye != (NativeMethods.CProMeasMarkerBullsEye*)IntPtr.Zero,
+            Debug.Assert(this.m_MarkerBullsEye != null,
                 "Native CProMeasMarkerBullsEye pointer is null");
         }
 
@@ -1206,7 +1205,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private unsafe void CheckUnmanagedClass()
         {
-            Debug.Assert(this.m_MarkerRainbow != (NativeMethods.CProMeasMarkerRainbow*)IntPtr.Zero,
+            Debug.Assert(this.m_MarkerRainbow != null,
                 "Native CProMeasMarkerRainbow pointer is null");
         }
 
@@ -1338,7 +1337,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 
         private unsafe void CheckUnmanagedClass()
         {
-            Debug.Assert(this.m_MeasBasic != (NativeMethods.CProMeasBasic*)IntPtr.Zero,
+            Debug.Assert(this.m_MeasBasic != null,
                 "Native CProMeasBasic pointer is null");
         }
 
