@@ -353,13 +353,13 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 			get { 
 				CheckUnmanagedClass();
 
-				return (float)NativeMethods.CProMeasMarker_SlopeThresh(m_Marker); 
+				return NativeMethods.CProMeasMarker_SlopeThresh(m_Marker); 
 			}
 
 			set { 
 				CheckUnmanagedClass ();
 
-				NativeMethods.CProMeasMarker_SetSlopeThresh(m_Marker, (float)value); 
+				NativeMethods.CProMeasMarker_SetSlopeThresh(m_Marker, value); 
 			}
 		}
 		
@@ -374,13 +374,13 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 			get { 
 				CheckUnmanagedClass();
 
-				return (float)NativeMethods.CProMeasMarker_LevelThresh(m_Marker); 
+				return NativeMethods.CProMeasMarker_LevelThresh(m_Marker); 
 			}
 
 			set { 
 				CheckUnmanagedClass ();
 
-				NativeMethods.CProMeasMarker_SetLevelThresh(m_Marker, (float)value); 
+				NativeMethods.CProMeasMarker_SetLevelThresh(m_Marker, value); 
 			}
 		}
 		
@@ -395,13 +395,13 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 			get { 
 				CheckUnmanagedClass();
 
-				return (float)NativeMethods.CProMeasMarker_SampleSpacing(m_Marker); 
+				return NativeMethods.CProMeasMarker_SampleSpacing(m_Marker); 
 			}
 
 			set { 
 				CheckUnmanagedClass ();
 
-				NativeMethods.CProMeasMarker_SetSampleSpacing(m_Marker, (float)value); 
+				NativeMethods.CProMeasMarker_SetSampleSpacing(m_Marker, value); 
 			}
 		}
 		
@@ -422,7 +422,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 			set { 
 				CheckUnmanagedClass ();
 
-				NativeMethods.CProMeasMarker_SetSmoothing(m_Marker, (int)value); 
+				NativeMethods.CProMeasMarker_SetSmoothing(m_Marker, value); 
 			}
 		}
 		
