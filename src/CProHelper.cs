@@ -105,7 +105,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 		//
 		public static unsafe void ReleaseNativeString(sbyte* nativeString)
 		{
-			IntPtr ptr = new IntPtr((void*) nativeString);
+			IntPtr ptr = new IntPtr(nativeString);
 			
 			Marshal.FreeHGlobal(ptr);
 		}
@@ -114,7 +114,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 		//
 		public static unsafe String ManagedString(sbyte* nativeString)
 		{
-			return Marshal.PtrToStringAnsi(new IntPtr((void*)nativeString));
+			return Marshal.PtrToStringAnsi(new IntPtr(nativeString));
 		}
 
 		// ToManagedString
@@ -124,70 +124,60 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 		//
 		public static unsafe String ToManagedString(sbyte* nativeString)
 		{
-			return Marshal.PtrToStringAnsi(new IntPtr((void*)nativeString));
+			return Marshal.PtrToStringAnsi(new IntPtr(nativeString));
 		}
 		
 		// ManagedCProFPoint
 		//
 		public static unsafe CPro.CProFPoint ManagedCProFPoint(CProFPoint* pt)
 		{
-			CPro.CProFPoint managedStruct = 	new CPro.CProFPoint(
+			return new CPro.CProFPoint(
 				 *(float*)(pt),		//	x (float)
 				 *(float*)((byte*)pt + 4)		//	y (float)
 				 );
-
-			return managedStruct;
 		}	
 		
 		// ManagedCProPoint
 		//
 		public static unsafe CPro.CProPoint ManagedCProPoint(CProPoint* pt)
 		{
-			CPro.CProPoint managedStruct = 	new CPro.CProPoint(
+			return new CPro.CProPoint(
 					*(int*)(pt),		//	x
 					*(int*)((byte*)pt + 4)		//	y
 					);
-
-			return managedStruct;
 		}	
 		
 		// ManagedCProRect
 		//
 		public static unsafe CPro.CProRect ManagedCProRect(CProRect* rec)
 		{
-			CPro.CProRect managedStruct = 	new CPro.CProRect(				
+			return new CPro.CProRect(				
 					*(int*)(rec),			//	x
 					*(int*)((byte*)rec + 4),		//	y
 					*(int*)((byte*)rec + 8),		//	width
 					*(int*)((byte*)rec + 12)		//	height
 					);
-
-			return managedStruct;
 		}	
 		
 		// ManagedCProComplex
 		//
 		public static unsafe CPro.CProComplex ManagedCProComplex(CProComplex* cpx)
 		{
-			CPro.CProComplex managedStruct = 	new CPro.CProComplex(				
+			return new CPro.CProComplex(				
 					*(float*)(cpx),			//	real (float)
 					*(float*)((byte*)cpx + 4)		//	imag (float)
 					);
-
-			return managedStruct;
 		}	
 		
 		// ManagedCProColorFloat
 		//
 		public static unsafe CPro.CProColorFloat ManagedCProColorFloat(CProColorFloat* ColorFloat)
 		{
-			CPro.CProColorFloat managedStruct = 	new CPro.CProColorFloat(				
+			return new CPro.CProColorFloat(				
 					*(float*)(ColorFloat),			//	x (float)
 					*(float*)((byte*)ColorFloat + 4),		//	y (float)
 					*(float*)((byte*)ColorFloat + 8)		//	z (float)
 					);
-
-			return managedStruct;
 		}	
 			
 		// NativeCProFPoint
@@ -196,8 +186,8 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 		{
 			NativeMethods.NativeCProFPoint_init(
 					t,
-					(float)pt.x,
-					(float)pt.y
+					pt.x,
+					pt.y
 					);
 			return t;
 		}	
@@ -208,8 +198,8 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 		{
 			NativeMethods.NativeCProPoint_init(
 					t,
-					(int)pt.x,
-					(int)pt.y
+					pt.x,
+					pt.y
 					);
 			return t;
 		}	
@@ -220,10 +210,10 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 		{
 			NativeMethods.NativeCProRect_init(
 					t,
-					(int)rec.x,
-					(int)rec.y,
-					(int)rec.width,
-					(int)rec.height
+					rec.x,
+					rec.y,
+					rec.width,
+					rec.height
 					);
 
 			return t;
@@ -235,8 +225,8 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 		{
 			NativeMethods.NativeCProComplex_init(
 					t,
-					(float)cpx.real,
-					(float)cpx.imag
+					cpx.real,
+					cpx.imag
 					);
 			return t;
 		}
@@ -291,9 +281,9 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 		{
 			NativeMethods.NativeCProColorFloat_init(
 					t,
-					(float)ColorFloat.x,
-					(float)ColorFloat.y,
-					(float)ColorFloat.z
+					ColorFloat.x,
+					ColorFloat.y,
+					ColorFloat.z
 					);
 			return t;
 		}
