@@ -140,7 +140,7 @@ namespace DALSA.SaperaProcessing.CProMeasurement
 		
 		#endregion
 
-		#region GetMinWith
+		#region GetMinWidth
 
 		// GetMinWidth
 		//
