@@ -1,7 +1,7 @@
 // Stand-in for the native Sapera Processing measurement library: the marker that every native
 // marker handle points at, one model for every kind (a basic marker has one element). It finds
-// the edges along each element of the marker on an image and measures them, plainly, as
-// shared/STANDIN.md says; every result is computed from the image and the marker.
+// the edges along each element of the marker on an image and measures them, plainly;
+// every result is computed from the image and the marker.
 
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,7 @@ namespace CProMeasurement.Tests
     using DALSA.SaperaProcessing.CProMeasurement;
     using static DALSA.SaperaProcessing.CProMeasurement.CProMeasMarker;
 
-    // Execute and the results, one job a test, then the rules that they rest on
+    // Execute and the results, one test a marker kind, then the rules that they rest on
     public class MeasurementTests
     {
         static T Load<T>(T marker, params string[] lines) where T : CProMeasMarker
@@ -32,7 +32,7 @@ namespace CProMeasurement.Tests
 
         static float[] Floats(CProVector v) => Enumerable.Range(0, v.Count).Select(i => (float)v[i]).ToArray();
 
-        #region Jobs
+        #region Marker kinds and calibration
 
         [Fact]
         public void LineMeasuresTwoStripes()
